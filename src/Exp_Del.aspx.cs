@@ -1,0 +1,56 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+using System.Data.OleDb;
+
+namespace Experiment
+{
+	/// <summary>
+	/// Exp_Del 的摘要说明。
+	/// </summary>
+	public class Exp_Del : System.Web.UI.Page
+	{
+
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			// 在此处放置用户代码以初始化页面
+			string ExpID=Request.QueryString["ID"].ToString();
+			int id=Convert.ToInt32(ExpID);
+			DataOper dto=new DataOper();
+			if(dto.DelExp(id))
+			{
+				Response.Write("<script>alert('实验删除成功!');location.replace('Exp_Lst.aspx');</script>");
+				Response.End();
+			}
+			else
+			{
+				Response.Write("<script>alert('实验删除失败!');location.replace('Exp_Lst.aspx');</script>");
+				Response.End();
+			}
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+		}
+		#endregion
+	}
+}
