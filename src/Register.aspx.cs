@@ -94,11 +94,13 @@ namespace Experiment
 				Response.Write("<script>alert('注册失败，该学号已经被注册了！');</script>");
 			else
 			{
-				//登录状态写入会话
-				Session["isLogin"]="true";
-				Session["isAdmin"]="false";
-				Session["SysName"]=Name;
-				Session["SysID"]=ID;
+				//登录状态写入cookie
+				Response.Cookies["isLogin"].Value="true";
+				Response.Cookies["isAdmin"].Value="false";
+				Response.Cookies["SysID"].Value=ID;
+				Response.Cookies["SysName"].Value=Name;
+				Response.Cookies["SysGrade"].Value=Grade;
+				Response.Cookies["SysClass"].Value=Class;
 				Response.Write("<script>alert('注册成功！');location.replace('Client.aspx');</script>");
 			}
 		}
@@ -135,8 +137,8 @@ namespace Experiment
 			string cpwd=TxtCPwd.Text.Trim();
 			string gradename=DdlGrade.SelectedValue;
 			BindClass(gradename);
-			TxtPwd.Text=pwd;
-			TxtCPwd.Text=cpwd;
+			TxtPwd.Attributes["value"]=pwd;
+			TxtCPwd.Attributes["value"]=cpwd;
 		}
 
 	

@@ -8,7 +8,6 @@ namespace Experiment {
 	using System.Web.UI.HtmlControls;
 	using System.Data.OleDb;
 
-	using Experiment;
 
 	public class Scr_Dsp : System.Web.UI.Page
 	{

@@ -8,7 +8,6 @@ namespace Experiment
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
 
-	using Experiment;
 
 	/// <summary>
 	/// Stu_Adm ??

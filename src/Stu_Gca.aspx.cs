@@ -7,7 +7,6 @@ namespace Experiment
 	using System.Web.UI;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.HtmlControls;
-	using Experiment;
 
 	/// <summary>
 	/// Stu_Gca 

@@ -8,7 +8,6 @@ using System.Data.OleDb;
 
 namespace Experiment
 {
-	using Experiment;
 
 	/// <summary>
 	/// Add ..
