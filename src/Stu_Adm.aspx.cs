@@ -22,6 +22,7 @@ namespace Experiment
 		protected System.Web.UI.WebControls.DropDownList DropDownList_Class;
 		protected System.Web.UI.WebControls.Label Label5;
 		protected System.Web.UI.WebControls.DataGrid DataGrid1;
+		protected System.Web.UI.WebControls.Button Button1;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -95,6 +96,7 @@ namespace Experiment
 		{    
 			this.DropDownList_Grade.SelectedIndexChanged += new EventHandler(this.DropDownList_Grade_SelectedIndexChanged);
 			this.DropDownList_Class.SelectedIndexChanged += new EventHandler(this.DropDownList_Class_SelectedIndexChanged);
+			this.Button1.Click += new EventHandler(this.Button1_Click);
 			this.DataGrid1.PageIndexChanged += new DataGridPageChangedEventHandler(this.DataGrid1_PageIndexChanged);
 			this.Load += new System.EventHandler(this.Page_Load);
 

@@ -21,6 +21,7 @@ namespace Experiment
 		protected System.Web.UI.WebControls.ImageButton Imagebutton5;
 		protected System.Web.UI.WebControls.DropDownList DdlGrade;
 		protected System.Web.UI.WebControls.TextBox TextBox2;
+		protected System.Web.UI.WebControls.ImageButton ImageButton3;
 		protected System.Web.UI.WebControls.ImageButton Imagebutton4;
 		protected System.Web.UI.WebControls.Label Label1;
 		protected System.Web.UI.WebControls.Label Label2;
@@ -35,11 +36,10 @@ namespace Experiment
 			 Label1.Text="";
 			 Label2.Text="";
 			 Label3.Text="";
-			 //绑定年级
-			 BindGrade();
 			 if(!Page.IsPostBack)
 			 {
 				 //从来没有绑定过年级班级
+				 BindGrade();
 				 BindDelGrade();
 			 }
 		 }
@@ -59,6 +59,7 @@ namespace Experiment
 		 private void InitializeComponent()
 		 {    
 			 this.Imagebutton5.Click += new ImageClickEventHandler(this.Imagebutton5_Click);
+			 this.ImageButton3.Click += new ImageClickEventHandler(this.ImageButton3_Click);
 			 this.DelGrade.SelectedIndexChanged += new EventHandler(this.DelGrade_SelectedIndexChanged);
 			 this.Imagebutton4.Click += new ImageClickEventHandler(this.Imagebutton4_Click);
 			 this.Load += new System.EventHandler(this.Page_Load);
