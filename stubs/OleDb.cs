@@ -64,8 +64,6 @@ namespace System.Data.OleDb
 		private static readonly Regex Top=new Regex(@"^\s*select\s+top\s+(\d+)\s+",RegexOptions.IgnoreCase);
 		private readonly OleDbParameterCollection parameters=new OleDbParameterCollection();
 
-		public OleDbCommand() { }
-		public OleDbCommand(string commandText,OleDbConnection connection) { CommandText=commandText; Connection=connection; }
 		public OleDbConnection Connection { get; set; }
 		public string CommandText { get; set; }
 		public OleDbParameterCollection Parameters { get { return parameters; } }
@@ -133,7 +131,7 @@ namespace System.Data.OleDb
 	public class OleDbDataAdapter
 	{
 		public OleDbDataAdapter(OleDbCommand selectCommand) { SelectCommand=selectCommand; }
-		public OleDbDataAdapter(string selectCommandText,OleDbConnection connection) : this(new OleDbCommand(selectCommandText,connection)) { }
+		public OleDbDataAdapter(string selectCommandText,OleDbConnection connection) : this(new OleDbCommand { CommandText=selectCommandText, Connection=connection }) { }
 		public OleDbCommand SelectCommand { get; set; }
 
 		public int Fill(DataSet dataSet) { return Fill(dataSet,"Table"); }
