@@ -136,14 +136,14 @@ namespace Experiment.Tests
 
 		public string Get(string page)
 		{
-			return Send(page,new HttpRequestMessage(HttpMethod.Get,url+page));
+			return Send(new HttpRequestMessage(HttpMethod.Get,url+page));
 		}
 
 		/// <summary>回发 form（形如 a=1&amp;b=2）；上一个页面不是 page 时先取得它。</summary>
 		public string Post(string page,string form)
 		{
 			FormUrlEncodedContent content=new FormUrlEncodedContent(Fields(page,form));
-			return Send(page,new HttpRequestMessage(HttpMethod.Post,url+page) { Content=content });
+			return Send(new HttpRequestMessage(HttpMethod.Post,url+page) { Content=content });
 		}
 
 		public string Upload(string page,string form,byte[] swf,byte[] jpg)
@@ -153,7 +153,7 @@ namespace Experiment.Tests
 				content.Add(new StringContent(field.Value),"\""+field.Key+"\"");
 			content.Add(new ByteArrayContent(swf ?? new byte[0]),"\"ExpFile\"",swf==null ? "\"\"" : "\"e.swf\"");
 			content.Add(new ByteArrayContent(jpg ?? new byte[0]),"\"ExpImg\"",jpg==null ? "\"\"" : "\"e.jpg\"");
-			return Send(page,new HttpRequestMessage(HttpMethod.Post,url+page) { Content=content });
+			return Send(new HttpRequestMessage(HttpMethod.Post,url+page) { Content=content });
 		}
 
 		private Dictionary<string,string> Fields(string page,string form)
@@ -168,7 +168,7 @@ namespace Experiment.Tests
 			return fields;
 		}
 
-		private string Send(string page,HttpRequestMessage request)
+		private string Send(HttpRequestMessage request)
 		{
 			HttpResponseMessage response=http.SendAsync(request).Result;
 			Page=response.RequestMessage.RequestUri.PathAndQuery.Substring(1);
