@@ -15,8 +15,8 @@ namespace Experiment
 	public class Client : System.Web.UI.Page
 	{
 
-		public static string ResponseStr;
-		public static string StuID;
+		public string ResponseStr;
+		public string StuID;
 
 		//当ClientMain.aspx加载时此函数被调用
 		private void Page_Load(object sender, System.EventArgs e)
@@ -30,13 +30,13 @@ namespace Experiment
 			{
 				DataOper dp = new DataOper();
 							
-				StuID = Request.Cookies["SysID"].Value.ToString();	
+				StuID = Session["SysID"].ToString();	
 
 				OleDbDataReader nodereader;
 
 				string ExpName,ExpLink;
-				string Grade = Request.Cookies["SysGrade"].Value.ToString();
-				string Class = Request.Cookies["SysClass"].Value.ToString();
+				string Grade = Session["SysGrade"].ToString();
+				string Class = Session["SysClass"].ToString();
 
 				nodereader = dp.ExecuteReader("select top 5 * from SelExperiment where Grade='" + Grade.Replace("'", "''") + "' and Class='"+ Class.Replace("'", "''") +"'");
 
@@ -47,7 +47,7 @@ namespace Experiment
 					ExpName = (nodereader["ExpName"].ToString().Length> 15)?nodereader["ExpName"].ToString().Substring(0,14) + "..":nodereader["ExpName"].ToString();
 					ExpLink = "Exp_Des.aspx?ExpName=" + nodereader["ExpName"].ToString();
 					
-					ResponseStr = ResponseStr + "BoxInnerAdd2('" + ExpName + "','" + ExpLink + "','main');";
+					ResponseStr = ResponseStr + "BoxInnerAdd2('" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ExpName)) + "','" + HttpUtility.JavaScriptStringEncode(HttpUtility.HtmlEncode(ExpLink)) + "','main');";
 				}
 
 				nodereader.Close();
@@ -58,7 +58,7 @@ namespace Experiment
 
 		private bool isLogin()
 		{
-			if(Request.Cookies["isLogin"] != null && Request.Cookies["isLogin"].Value.ToString() == "true")
+			if(Session["isLogin"] != null && Session["isLogin"].ToString() == "true")
 			return true;
 			else
 			return false;

@@ -114,7 +114,7 @@ namespace Experiment
 		public bool DelExp(string ExpName)
 		{
 			OpenDb();
-			string comand_txt="DELETE FROM Experiment WHERE exp_name = @ExpName";
+			string comand_txt="DELETE FROM Experiment WHERE ExpName = @ExpName";
             command.CommandText = comand_txt;
 			command.Parameters.Add("@ExpName", OleDbType.VarChar, 50);
 			command.Parameters["@ExpName"].Value=ExpName;
@@ -159,7 +159,10 @@ namespace Experiment
                 isExist = true;
 			reader.Close();
 			if (isExist)
+			{
+				CloseDb();
 					return false; // Already exist
+			}
 			command.Parameters.Clear();
 			string comd_txt="INSERT INTO Experiment(Author, Comments, Description, ExpAim, ExpName, ExpPath, Picture) VALUES (@Author,@Comments ,@Description,@ExpAim,@ExpName, @ExpPath,@Picture)";
             command.CommandText = comd_txt;
@@ -208,7 +211,10 @@ namespace Experiment
 					isExist=true;
 				reader.Close();
                 if (isExist)
+                {
+                    CloseDb();
                     return false; // Already exist
+                }
 			}
 
 			string comd_txt="UPDATE Experiment SET Picture = ?, ExpPath = ?, ExpName = ?, ExpAim = ?, Description = ?, Comments = ? WHERE ID ="+ID;
@@ -294,11 +300,15 @@ namespace Experiment
 			SetParams(command, StuID);
 			OleDbDataReader reader=command.ExecuteReader();
 			if(reader.Read())
+			{
+				reader.Close();
+				CloseDb();
 				return false;
+			}
 			reader.Close();
 			command.Parameters.Clear();
             
-			command.CommandText="INSERT INTO Student(StuClass, StuGrade, StuID, StuName, StuPwd) VALUES (?, ?, ?, ?, ?)";
+			command.CommandText="INSERT INTO Student(StuClass, StuGrade, StuID, StuName, StuPwd, StuSex) VALUES (?, ?, ?, ?, ?, ?)";
 			command.Connection=conn;
 
             command.Parameters.Add(new OleDbParameter("StuClass", OleDbType.VarWChar, 15,"StuClass"));
@@ -306,12 +316,14 @@ namespace Experiment
             command.Parameters.Add(new OleDbParameter("StuID", OleDbType.VarWChar, 15,"StuID"));
             command.Parameters.Add(new OleDbParameter("StuName", OleDbType.VarWChar, 10,"StuName"));
             command.Parameters.Add(new OleDbParameter("StuPwd", OleDbType.VarWChar, 50,"StuPwd"));
+            command.Parameters.Add(new OleDbParameter("StuSex", OleDbType.VarWChar, 2,"StuSex"));
 			
 			command.Parameters["StuClass"].Value=StuClass;
 			command.Parameters["StuGrade"].Value=StuGrade;
 			command.Parameters["StuID"].Value=StuID;
 			command.Parameters["StuName"].Value=StuName;
 			command.Parameters["StuPwd"].Value=StuPwd;
+			command.Parameters["StuSex"].Value=StuSex;
 			
 			int count=command.ExecuteNonQuery();
 			CloseDb();
@@ -383,7 +395,11 @@ namespace Experiment
 			SetParams(command, uid);
 			reader=command.ExecuteReader();
 			if(!reader.Read())
+			{
+				reader.Close();
+				CloseDb();
 				return "管理员名称不正确！";
+			}
 			reader.Close();
 
 			comand_txt="select * from Administrator where UID=? and PWD=?";
@@ -414,6 +430,7 @@ namespace Experiment
 			if(!reader.Read())
 			{
  				reader.Close();
+				CloseDb();
 		 		return "该学号学没有注册！";
 			}
 			reader.Close();
@@ -497,7 +514,10 @@ namespace Experiment
 				canAdd=false;
 			reader.Close();
 			if(!canAdd)
+			{
+				CloseDb();
 				return false;
+			}
 
 			command.CommandText="Insert into Grade (Grade) Values (?)";
 			SetParams(command, _Grade);
@@ -516,7 +536,11 @@ namespace Experiment
 			SetParams(command, _Grade, _Class);
 			OleDbDataReader reader=command.ExecuteReader();
 			while(reader.Read())
+			{
+				reader.Close();
+				CloseDb();
 				return false;
+			}
 			reader.Close();
 
 			command.CommandText="Insert into Class (Grade,Class) values (?,?)";
@@ -697,7 +721,10 @@ namespace Experiment
 				found=true;
 			reader.Close();
 			if(found)
+			{
+				CloseDb();
 				return false;
+			}
 			string insert="Insert into SelExperiment (Grade,Class,ExpName) values (?,?,?)";
 			command.CommandText=insert;
 			SetParams(command, Grade, Class, SelExpName);
@@ -751,7 +778,10 @@ namespace Experiment
 				isError=true;
 			reader.Close();
 			if(isError)
+			{
+				CloseDb();
 				return "旧密码错误！";
+			}
 
 			comand_txt="Update Administrator Set PWD=? where UID=?";
 			command.CommandText=comand_txt;
@@ -778,7 +808,10 @@ namespace Experiment
 				isError=true;
 			reader.Close();
 			if(isError)
+			{
+				CloseDb();
 				return "旧密码错误！";
+			}
 
 			string comand_txt="Update Student Set StuPwd=? where StuID=?";
 			command.CommandText=comand_txt;
@@ -806,7 +839,10 @@ namespace Experiment
 				isExist=true;
 			reader.Close();
 			if(isExist)
+			{
+				CloseDb();
 				return "已经存在管理员["+SysName+"]";
+			}
 
 			comand_txt="Insert into Administrator (UID,PWD) values (?,?)";
 			command.CommandText=comand_txt;

@@ -56,7 +56,7 @@ namespace Experiment
 		//是否已登录
 		private bool isLogin()
 		{
-			if(Request.Cookies["isLogin"]!=null  && Request.Cookies["isLogin"].Value.ToString()=="true")	
+			if(Session["isLogin"]!=null  && Session["isLogin"].ToString()=="true")	
 				return true;
 			return false;
 		}

@@ -26,8 +26,8 @@ namespace Experiment
 				Response.End();
 				return;
 			}
-			string grade=Request.Cookies["SysGrade"].Value.ToString();
-			string class1=Request.Cookies["SysClass"].Value.ToString();
+			string grade=Session["SysGrade"].ToString();
+			string class1=Session["SysClass"].ToString();
 			DataOper dto=new DataOper();
 			DataTable dt=new DataTable();
 			dt=dto.GetExpTableByGradeAndClass(grade,class1);//填充数据集
@@ -38,7 +38,7 @@ namespace Experiment
 		//是否已登录
 		private bool isLogin()
 		{
-			if(Request.Cookies["isLogin"]!=null  && Request.Cookies["isLogin"].Value.ToString()=="true")	
+			if(Session["isLogin"]!=null  && Session["isLogin"].ToString()=="true")	
 				return true;
 			return false;
 		}

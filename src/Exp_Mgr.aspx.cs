@@ -108,13 +108,15 @@ namespace Experiment
 				Des=TxtExpDes.Text;
 				ExpAim=TxtExpAim.Text;
 				ExpPath=ExpImg.Value;
-				Auther=Request.Cookies["SysName"].Value;
+				Auther=Session["SysName"].ToString();
 				ExpPath=Server.MapPath("swf/"+ExpName+".swf");
 				ImagePath=Server.MapPath("pic/"+ExpName+".jpg");
-				ExpFile.PostedFile.SaveAs(ExpPath);
-				ExpImg.PostedFile.SaveAs(ImagePath);
 				if(dto.AddExp(ExpName,ExpAim,Auther,Cmt,Des))
+				{
+					ExpFile.PostedFile.SaveAs(ExpPath);
+					ExpImg.PostedFile.SaveAs(ImagePath);
 					Label1.Text="注册实验信息成功！";
+				}
 				else
 					Label1.Text="注册实验信息失败！可能存在相同的实验名称．";
 			}
@@ -124,7 +126,7 @@ namespace Experiment
 				Cmt=TxtExpCmt.Text;
 				Des=TxtExpDes.Text;
 				ExpAim=TxtExpAim.Text;
-				Auther=Request.Cookies["SysName"].Value;
+				Auther=Session["SysName"].ToString();
 				string OldSwfPath="swf/"+LblOldName.Text.Trim()+".swf";
 				string OldJpgPath="pic/"+LblOldName.Text.Trim()+".jpg";
 				ExpPath=Server.MapPath(OldSwfPath);
@@ -134,21 +136,25 @@ namespace Experiment
 				{
 					OldSwfPath="swf/"+ExpName+".swf";
 					ExpPath=Server.MapPath(OldSwfPath);
-					ExpFile.PostedFile.SaveAs(ExpPath);
 				}
 				//修改图片文件
 				if(ExpImg.PostedFile.ContentLength>0)
 				{
 					OldJpgPath="pic/"+ExpName+".jpg";
 					ImagePath=Server.MapPath(OldJpgPath);
-					ExpImg.PostedFile.SaveAs(ImagePath);
 				}
 				bool isExpSame=false;
 				if(TxtExpName.Text.Trim()==LblOldName.Text.Trim())
 					isExpSame=true;
-				//修改数据库信息
+				//修改数据库信息，成功后再保存文件
 				if(dto.UpdateExp(Convert.ToInt32(ExpID),ExpName,ExpAim,Auther,Cmt,Des,OldSwfPath,OldJpgPath,isExpSame))
+				{
+					if(ExpFile.PostedFile.ContentLength>0)
+						ExpFile.PostedFile.SaveAs(ExpPath);
+					if(ExpImg.PostedFile.ContentLength>0)
+						ExpImg.PostedFile.SaveAs(ImagePath);
 					Label1.Text="修改实验信息成功！";
+				}
 				else
 					Label1.Text="修改实验信息失败！可能存在相同的实验名称．";
 			}		
@@ -156,14 +162,14 @@ namespace Experiment
 		//判断是否已登录
 		private bool isLogin()
 		{
-			if(Request.Cookies["isLogin"]!=null  && Request.Cookies["isLogin"].Value.ToString()=="true")	
+			if(Session["isLogin"]!=null  && Session["isLogin"].ToString()=="true")	
 				return true;
 			return false;
 		}
 		//判断是否管理员
 		private bool isAdmin()
 		{
-			if(Request.Cookies["isAdmin"]!=null  && Request.Cookies["isAdmin"].Value.ToString()=="true")	
+			if(Session["isAdmin"]!=null  && Session["isAdmin"].ToString()=="true")	
 				return true;
 			return false;
 		}

@@ -16,9 +16,9 @@ namespace Experiment
 	{
 		protected System.Web.UI.WebControls.Button Button1;
 		protected System.Web.UI.WebControls.Image Image1;
-		public  static string SwfPath;
-		public  static string ExpName;
-		public  static string PageTitle;
+		public  string SwfPath;
+		public  string ExpName;
+		public  string PageTitle;
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
@@ -69,7 +69,7 @@ namespace Experiment
 		//是否已登录
 		private bool isLogin()
 		{
-			if(Request.Cookies["isLogin"]!=null  && Request.Cookies["isLogin"].Value.ToString()=="true")	
+			if(Session["isLogin"]!=null  && Session["isLogin"].ToString()=="true")	
 				return true;
 			return false;
 		}

@@ -67,12 +67,12 @@ namespace Experiment
 				info=dto.CheckStu(account,pwd);
 				if(info==null)//登录成功
 				{
-					Response.Cookies["isLogin"].Value="true";
-					Response.Cookies["isAdmin"].Value="false";
-					Response.Cookies["SysID"].Value=account;
-					Response.Cookies["SysName"].Value=dto.GetStuName(account);
-					Response.Cookies["SysGrade"].Value=dto.GetGradeByStuID(account);
-					Response.Cookies["SysClass"].Value=dto.GetClassByStuID(account);
+					Session["isLogin"]="true";
+					Session["isAdmin"]="false";
+					Session["SysID"]=account;
+					Session["SysName"]=dto.GetStuName(account);
+					Session["SysGrade"]=dto.GetGradeByStuID(account);
+					Session["SysClass"]=dto.GetClassByStuID(account);
 					Response.Redirect("Client.aspx");
 				}
 				else
@@ -83,26 +83,26 @@ namespace Experiment
 				info=dto.CheckAdmin(account,pwd);
 				if(info==null)//登录成功
 				{
-					Response.Cookies["isLogin"].Value="true";
-					Response.Cookies["isAdmin"].Value="true";
-					Response.Cookies["SysName"].Value=account;
-					Response.Cookies["SysID"].Value=account;
+					Session["isLogin"]="true";
+					Session["isAdmin"]="true";
+					Session["SysName"]=account;
+					Session["SysID"]=account;
 					Response.Redirect("Server.aspx");
 				}
 				else
 					Label1.Text=info;
 			}
 		}
-		//初始化cookie
+		//初始化登录状态和cookie
 		//也可以避免别人恶意通过限制cookie而登录
 		private void InitCookie()
 		{
-			Response.Cookies["isLogin"].Value="";
-			Response.Cookies["isAdmin"].Value="";
-			Response.Cookies["SysName"].Value="";
-			Response.Cookies["SysID"].Value="";
-			Response.Cookies["SysGrade"].Value="";
-			Response.Cookies["SysClass"].Value="";
+			Session["isLogin"]="";
+			Session["isAdmin"]="";
+			Session["SysName"]="";
+			Session["SysID"]="";
+			Session["SysGrade"]="";
+			Session["SysClass"]="";
 			Response.Cookies["FirstLogin"].Value="";
 			Response.Cookies["ExpName"].Value="";
 		}

@@ -15,12 +15,12 @@ namespace Experiment
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			Response.Cookies["isLogin"].Value="";
-			Response.Cookies["isAdmin"].Value="";
-			Response.Cookies["SysName"].Value="";
-			Response.Cookies["SysID"].Value="";
-			Response.Cookies["SysGrade"].Value="";
-			Response.Cookies["SysClass"].Value="";
+			Session["isLogin"]="";
+			Session["isAdmin"]="";
+			Session["SysName"]="";
+			Session["SysID"]="";
+			Session["SysGrade"]="";
+			Session["SysClass"]="";
 			Response.Cookies["FirstLogin"].Value="";
 			Response.Cookies["ExpName"].Value="";
 			Response.Redirect("Index.aspx",true);

@@ -94,13 +94,13 @@ namespace Experiment
 				Response.Write("<script>alert('注册失败，该学号已经被注册了！');</script>");
 			else
 			{
-				//登录状态写入cookie
-				Response.Cookies["isLogin"].Value="true";
-				Response.Cookies["isAdmin"].Value="false";
-				Response.Cookies["SysID"].Value=ID;
-				Response.Cookies["SysName"].Value=Name;
-				Response.Cookies["SysGrade"].Value=Grade;
-				Response.Cookies["SysClass"].Value=Class;
+				//登录状态写入会话
+				Session["isLogin"]="true";
+				Session["isAdmin"]="false";
+				Session["SysName"]=Name;
+				Session["SysID"]=ID;
+				Session["SysGrade"]=Grade;
+				Session["SysClass"]=Class;
 				Response.Write("<script>alert('注册成功！');location.replace('Client.aspx');</script>");
 			}
 		}

@@ -29,12 +29,12 @@ namespace Experiment
 				}
 				catch(Exception)
 				{}
-				if(strScore!=null)
+				if(strScore!=null && isLogin() && Request.QueryString["ExpName"]!=null)
 				{
 					string StuID;
 					string ExpName;
-					//从cookies里获得学号
-					StuID=Request.Cookies["SysID"].Value.ToString();
+					//从会话里获得学号
+					StuID=Session["SysID"].ToString();
 					//从地址栏获得实验名称键值对
 					ExpName=Request.QueryString["ExpName"].ToString();
 					DataOper dto=new DataOper();
@@ -48,8 +48,8 @@ namespace Experiment
 		#region 检查当前用户是否是登录状态
 		private bool isLogin()
 		{
-			//从Cookies里检查是否登录
-			if(Request.Cookies["isLogin"]!=null&&Request.Cookies["isLogin"].Value.ToString()=="true")  
+			//从会话里检查是否登录
+			if(Session["isLogin"]!=null&&Session["isLogin"].ToString()=="true")  
 				return true;
 			else
 				return false;
@@ -61,8 +61,8 @@ namespace Experiment
 		#region 检查当前用户是否是管理员
 		private bool isAdmin()
 		{
-			//从Cookies里检查是否是管理员
-			if(Request.Cookies["isAdmin"]!=null&&Request.Cookies["isAdmin"].Value.ToString()=="true")  
+			//从会话里检查是否是管理员
+			if(Session["isAdmin"]!=null&&Session["isAdmin"].ToString()=="true")  
 				return true;
 			else
 				return false;

@@ -26,6 +26,12 @@ namespace Experiment {
 			string strStuID;
 			string strExpEnum="";
 
+			if(Session["isLogin"]==null||Session["isLogin"].ToString()!="true")
+			{
+				Response.Write("<script>alert('你还没有登录！');history.go(-1);</script>");
+				Response.End();
+			}
+
 			dto= new DataOper();
 			try
 			{
@@ -68,7 +74,7 @@ namespace Experiment {
 		{
 			if(!isAdmin())
 			{
-				DropDownList_Grade.Items.Add(Request.Cookies["SysGrade"].Value.ToString());
+				DropDownList_Grade.Items.Add(Session["SysGrade"].ToString());
 			}
 			else
 			{
@@ -85,7 +91,7 @@ namespace Experiment {
 		{
 			if(!isAdmin())
 			{
-				DropDownList_Class.Items.Add(Request.Cookies["SysClass"].Value.ToString());
+				DropDownList_Class.Items.Add(Session["SysClass"].ToString());
 			}
 			else
 			{
@@ -201,7 +207,7 @@ namespace Experiment {
 		#region 检查是否是管理员
 		private bool isAdmin()
 		{
-			if(Request.Cookies["isAdmin"]!=null&&Request.Cookies["isAdmin"].Value.ToString()=="true")  
+			if(Session["isAdmin"]!=null&&Session["isAdmin"].ToString()=="true")  
 				return true;
 			else
 				return false;

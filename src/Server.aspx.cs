@@ -27,8 +27,8 @@ namespace Experiment
 		#region 检查当前用户是否是管理员
 		private bool isAdmin()
 		{
-			//从Cookies里检查是否是管理员
-			if(Request.Cookies["isAdmin"]!=null&&Request.Cookies["isAdmin"].Value.ToString()=="true")  
+			//从会话里检查是否是管理员
+			if(Session["isAdmin"]!=null&&Session["isAdmin"].ToString()=="true")  
 				return true;
 			else
 				return false;
@@ -40,8 +40,8 @@ namespace Experiment
 		#region 检查当前用户是否是登录状态
 		private bool isLogin()
 		{
-			//从要Cookies里检查是否登录
-			if(Request.Cookies["isLogin"]!=null&&Request.Cookies["isLogin"].Value.ToString()=="true")  
+			//从会话里检查是否登录
+			if(Session["isLogin"]!=null&&Session["isLogin"].ToString()=="true")  
 				return true;
 			else
 				return false;

@@ -32,6 +32,7 @@ namespace Experiment
 
 		 private void Page_Load(object sender, System.EventArgs e)
 		 {
+			 XX.CheckAdmin(this);
 			 dto=new DataOper();
 			 Label1.Text="";
 			 Label2.Text="";
@@ -99,7 +100,7 @@ namespace Experiment
 			 DdlGrade.DataBind();
 		 }
 
-		 //绑定删除年级列表
+		 //绑定删除年级列表和所选年级的班级列表
 		 private void BindDelGrade()
 		 {
 			 DataTable objDataTable=new DataTable();
@@ -109,6 +110,7 @@ namespace Experiment
 			 DelGrade.DataTextField="Grade";
 			 DelGrade.DataValueField="Grade";
 			 DelGrade.DataBind();
+			 BindClass(DelGrade.SelectedValue);
 		 }
 
 		 //绑定获得班级列表

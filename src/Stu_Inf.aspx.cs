@@ -65,8 +65,8 @@ namespace Experiment
 				DdlClass.Items.Clear();
 				DdlGrade.Items.Clear();
 				string ID;
-				//从cookies里获得学号
-				ID=Request.Cookies["SysID"].Value.ToString();
+				//从会话里获得学号
+				ID=Session["SysID"].ToString();
 				DataOper dto=new DataOper();
 				string sql="Select * from Student where StuID='"+ID.Replace("'","''")+"'";
 				OleDbDataReader objDataReader=dto.ExecuteReader(sql);	//读取该用户信息
@@ -89,8 +89,8 @@ namespace Experiment
 		#region 检查当前用户是否是登录状态
 		private bool isLogin()
 		{
-			//从Cookies里检查是否登录
-			if(Request.Cookies["isLogin"]!=null&&Request.Cookies["isLogin"].Value.ToString()=="true")  
+			//从会话里检查是否登录
+			if(Session["isLogin"]!=null&&Session["isLogin"].ToString()=="true")  
 				return true;
 			else
 				return false;

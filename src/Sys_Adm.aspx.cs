@@ -59,14 +59,14 @@ namespace Experiment
                 Response.End();
             }
             else
-                Label1.Text = Request.Cookies["SysName"].Value.ToString();
+                Label1.Text = Session["SysName"].ToString();
         
         }
 
         //判断是否登录
         private Boolean isLogin()
         {
-            if (Request.Cookies["isLogin"] != null && Request.Cookies["isLogin"].Value.ToString() == "true")
+            if (Session["isLogin"] != null && Session["isLogin"].ToString() == "true")
                 return true;
             else
                 return false;
@@ -74,7 +74,7 @@ namespace Experiment
         //判断是否管理员
         private Boolean isAdmin()
         {
-            if (Request.Cookies["isAdmin"] != null && Request.Cookies["isAdmin"].Value.ToString() == "true")
+            if (Session["isAdmin"] != null && Session["isAdmin"].ToString() == "true")
                 return true;
             else
                 return false;
@@ -82,7 +82,7 @@ namespace Experiment
 
         private void ImageButton3_Click(object sender, System.Web.UI.ImageClickEventArgs e)
         {
-            String UId = Request.Cookies["SysName"].Value.ToString();
+            String UId = Session["SysName"].ToString();
             String oldpwd = TxtOldPwd.Text.Trim();
             String newpwd = TxtNewPwd.Text.Trim();
             if (newpwd.Length == 0)

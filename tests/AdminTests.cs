@@ -40,6 +40,8 @@ namespace Experiment.Tests
 		[Fact]
 		public void StuAddClassAddsTheClassOnce()
 		{
+			Assert.Contains("alert('你不是管理员或者还没有登录！')",new Browser(site).Get("Stu_AddClass.aspx?Grade=2024&Class=33班"));
+			Assert.Equal("0",site.Sql("select count(*) from Class where Class='33班'"));
 			Browser a=site.Admin();
 			Assert.Contains("alert('添加班级成功!')",a.Get("Stu_AddClass.aspx?Grade=2024&Class=33班"));
 			Assert.Contains("alert('添加班级失败！已经存在该班级.')",a.Get("Stu_AddClass.aspx?Grade=2024&Class=33班"));
@@ -71,7 +73,8 @@ namespace Experiment.Tests
 		{
 			Browser a=site.Admin();
 			Assert.Equal("注册实验信息成功！",site.AddExp(a,"单摆"));
-			Assert.Equal("注册实验信息失败！可能存在相同的实验名称．",site.AddExp(a,"单摆"));
+			a.Upload("Exp_Mgr.aspx?Action=AddNew","TxtExpName=单摆&TxtExpAim=a&TxtExpCmt=c&TxtExpDes=d",Encoding.UTF8.GetBytes("other"),Encoding.UTF8.GetBytes("other"));
+			Assert.Equal("注册实验信息失败！可能存在相同的实验名称．",a.Text("Label1"));
 			Assert.Equal("admin|说明单摆|swf//单摆.swf|pic//单摆.jpg",site.Sql("select Author,Comments,ExpPath,Picture from Experiment where ExpName='单摆'"));
 			Assert.Equal("FWS 单摆",a.Get("swf/单摆.swf"));
 			Assert.Equal("JPG 单摆",a.Get("pic/单摆.jpg"));
@@ -92,8 +95,9 @@ namespace Experiment.Tests
 			a.Get(page);
 			Assert.Equal("编辑实验信息",a.Text("LblTitle"));
 			Assert.Contains("value=\"目的斜面\"",a.Html);
-			a.Upload(page,"TxtExpName=杠杆&TxtExpAim=a&TxtExpCmt=c&TxtExpDes=d",null,null);
+			a.Upload(page,"TxtExpName=杠杆&TxtExpAim=a&TxtExpCmt=c&TxtExpDes=d",Encoding.UTF8.GetBytes("other"),null);
 			Assert.StartsWith("修改实验信息失败！",a.Text("Label1"));
+			Assert.Equal("FWS 杠杆",a.Get("swf/杠杆.swf"));
 			a.Upload(page,"TxtExpName=斜面二&TxtExpAim=新目的&TxtExpCmt=c&TxtExpDes=d",null,Encoding.UTF8.GetBytes("new"));
 			Assert.Equal("修改实验信息成功！",a.Text("Label1"));
 			Assert.Equal("新目的|swf/斜面.swf|pic/斜面二.jpg",site.Sql("select ExpAim,ExpPath,Picture from Experiment where ExpName='斜面二'"));
@@ -106,7 +110,10 @@ namespace Experiment.Tests
 		{
 			Browser a=site.Admin();
 			site.AddExp(a,"滑轮");
-			a.Get("Exp_Del.aspx?ID="+site.Sql("select ID from Experiment where ExpName='滑轮'"));
+			string id=site.Sql("select ID from Experiment where ExpName='滑轮'");
+			Assert.Contains("alert('你不是管理员或者还没有登录！')",new Browser(site).Get("Exp_Del.aspx?ID="+id));
+			Assert.Equal("1",site.Sql("select count(*) from Experiment where ExpName='滑轮'"));
+			a.Get("Exp_Del.aspx?ID="+id);
 			Assert.Contains("alert('实验删除成功!');location.replace('Exp_Lst.aspx')",a.Html);
 			Assert.Equal("0",site.Sql("select count(*) from Experiment where ExpName='滑轮'"));
 			Assert.Equal("注册实验信息成功！",site.AddExp(a,"滑轮"));
@@ -145,6 +152,7 @@ namespace Experiment.Tests
 		{
 			foreach(string id in new[]{"r1001","r1002","r1003"})
 				site.Student("c10",id);
+			Assert.Contains("alert('你不是管理员或者还没有登录！')",new Browser(site).Get("Stu_Del.aspx?Ids=r1003-"));
 			Assert.Contains("alert('删除成功!')",site.Admin().Get("Stu_Del.aspx?Ids=r1001-r1002-"));
 			Assert.Equal("r1003",site.Sql("select StuID from Student where StuClass='c10'"));
 		}
@@ -164,7 +172,7 @@ namespace Experiment.Tests
 			Assert.Equal(new[]{"学号","姓名","实验1","实验2","r1101","sr1101","80","","r1102","sr1102","","70"},a.Cells());
 			Assert.Equal("实验1： 浮力<br>实验2： 压强<br>",a.Text("LblExpEnum"));
 			a.Post("Scr_Dsp.aspx","DropDownList_Grade=2024&DropDownList_Class=c11&DropDownList_Exp=压强&Button1=x");
-			Assert.Equal(new[]{"学号","姓名","性别","压强","r1101","sr1101","","","r1102","sr1102","","70"},a.Cells());
+			Assert.Equal(new[]{"学号","姓名","性别","压强","r1101","sr1101","男","","r1102","sr1102","男","70"},a.Cells());
 		}
 
 		[Fact]

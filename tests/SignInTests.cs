@@ -19,7 +19,7 @@ namespace Experiment.Tests
 				Assert.Contains("location.replace('Client.aspx')",b.Html);
 				Assert.Contains("Scr_Dsp.aspx?StuID="+id,b.Get("Client.aspx"));
 			}
-			Assert.Equal("r101|sr101|2024|c2\nr102|sr102|2024|c2",site.Sql("select StuID,StuName,StuGrade,StuClass from Student where StuID like 'r10%' order by StuID"));
+			Assert.Equal("r101|sr101|男|2024|c2\nr102|sr102|男|2024|c2",site.Sql("select StuID,StuName,StuSex,StuGrade,StuClass from Student where StuID like 'r10%' order by StuID"));
 		}
 
 		[Fact]

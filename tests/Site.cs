@@ -92,7 +92,7 @@ namespace Experiment.Tests
 		public Browser Student(string cls,string id,string pwd="p1")
 		{
 			Browser b=new Browser(this);
-			b.Get("Stu_AddClass.aspx?Grade=2024&Class="+cls);
+			Admin().Get("Stu_AddClass.aspx?Grade=2024&Class="+cls);
 			b.Post("Register.aspx","TxtUID="+id+"&TxtName=s"+id+"&TxtPwd="+pwd+"&TxtCPwd="+pwd+"&DdlSex=男&DdlGrade=2024&DdlClass="+cls+"&Text1=1&ImageButton1.x=1&ImageButton1.y=1");
 			return b;
 		}

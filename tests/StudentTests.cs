@@ -28,8 +28,9 @@ namespace Experiment.Tests
 		{
 			Browser b=site.Student("c20","r2001");
 			Chosen("c20","光学","电学");
+			site.Sql("insert into SelExperiment(Grade,Class,ExpName) values ('2024','c20','it''s');");
 			b.Get("Client.aspx");
-			Assert.Contains("BoxInnerAdd2('光学','Exp_Des.aspx?ExpName=光学','main');BoxInnerAdd2('电学','Exp_Des.aspx?ExpName=电学','main');",b.Html);
+			Assert.Contains("BoxInnerAdd2('光学','Exp_Des.aspx?ExpName=光学','main');BoxInnerAdd2('电学','Exp_Des.aspx?ExpName=电学','main');BoxInnerAdd2('it&#39;s','Exp_Des.aspx?ExpName=it&#39;s','main');",b.Html);
 		}
 
 		[Fact]
@@ -83,6 +84,8 @@ namespace Experiment.Tests
 			Assert.Contains("<title>lever</title>",b.Html);
 			Assert.Contains("data=\"swf//lever.swf\"",b.Html);
 			Assert.Equal("FWS lever",b.Get("swf//lever.swf"));
+			Assert.Contains("<title></title>",b.Get("Experiment.aspx?ExpName=none"));
+			b.Get("Experiment.aspx?ExpName=lever");
 			Assert.Equal("lever",b.Cookies.GetCookies(new System.Uri(site.Url))["ExpName"].Value);
 			b.Post("Experiment.aspx?ExpName=lever","Button1=x");
 			Assert.Contains("<script>window.close();</script>",b.Html);
