@@ -17,7 +17,7 @@ namespace Experiment
 		/// </summary>
 		public DataOper()
 		{
-			string conStr="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+ new XX().GetDbPath("DB/experiment.mdb");
+			string conStr="Provider=Microsoft.Jet.OLEDB.4.0;Data Source="+ new SiteUtil().GetDbPath("DB/experiment.mdb");
 			conn= new OleDbConnection(conStr);
             command = new OleDbCommand();
             command.Connection = conn;

@@ -34,7 +34,7 @@ namespace Experiment
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// 在此处放置用户代码以初始化页面
-			XX.CheckAdmin(this);
+			SiteUtil.CheckAdmin(this);
 			dto=new DataOper();
 			if(!Page.IsPostBack)
 			{

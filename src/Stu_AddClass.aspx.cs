@@ -19,7 +19,7 @@ namespace Experiment
 		{
 			String Grade;
 			String Class;
-			XX.CheckAdmin(this);
+			SiteUtil.CheckAdmin(this);
 			DataOper dto=new DataOper();
 			Grade=Request.QueryString["Grade"].Trim();
 			Class=Request.QueryString["Class"].Trim();

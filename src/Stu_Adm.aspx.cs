@@ -26,7 +26,7 @@ namespace Experiment
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			XX.CheckAdmin(this);
+			SiteUtil.CheckAdmin(this);
 			//绑定学生列表
 			dto=new DataOper();
 			if(!Page.IsPostBack)

@@ -14,7 +14,7 @@ namespace Experiment
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			XX.CheckAdmin(this);
+			SiteUtil.CheckAdmin(this);
 			string ids=Request.QueryString["Ids"].Trim().ToString();
 			if(ids.Length<2)
 				return;

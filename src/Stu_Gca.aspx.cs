@@ -32,7 +32,7 @@ namespace Experiment
 
 		 private void Page_Load(object sender, System.EventArgs e)
 		 {
-			 XX.CheckAdmin(this);
+			 SiteUtil.CheckAdmin(this);
 			 dto=new DataOper();
 			 Label1.Text="";
 			 Label2.Text="";

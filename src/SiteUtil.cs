@@ -5,9 +5,9 @@ using System.Web;
 namespace Experiment
 {
 	/// <summary>
-	/// XX 路径和登录检查工具。
+	/// SiteUtil 路径和登录检查工具。
 	/// </summary>
-	public class XX
+	public class SiteUtil
 	{
 		//取得相对于网站根目录的文件的完整路径
 		public string GetDbPath(string path)
