@@ -18,7 +18,7 @@ namespace Experiment
 		public string ResponseStr;
 		public string StuID;
 
-		//当ClientMain.aspx加载时此函数被调用
+		//当Client.aspx加载时此函数被调用
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			if(!isLogin())
