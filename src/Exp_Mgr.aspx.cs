@@ -100,18 +100,17 @@ namespace Experiment
 
 		private void ImageButton1_Click(object sender, System.Web.UI.ImageClickEventArgs e)
 		{
-			string ExpName,ExpAim,Auther,Cmt,Des,ExpPath,ImagePath;
+			string ExpName,ExpAim,Author,Cmt,Des,ExpPath,ImagePath;
 			if(Action=="AddNew")
 			{
 				ExpName=TxtExpName.Text.Trim();
 				Cmt=TxtExpCmt.Text;
 				Des=TxtExpDes.Text;
 				ExpAim=TxtExpAim.Text;
-				ExpPath=ExpImg.Value;
-				Auther=Session["SysName"].ToString();
+				Author=Session["SysName"].ToString();
 				ExpPath=Server.MapPath("swf/"+ExpName+".swf");
 				ImagePath=Server.MapPath("pic/"+ExpName+".jpg");
-				if(dto.AddExp(ExpName,ExpAim,Auther,Cmt,Des))
+				if(dto.AddExp(ExpName,ExpAim,Author,Cmt,Des))
 				{
 					ExpFile.PostedFile.SaveAs(ExpPath);
 					ExpImg.PostedFile.SaveAs(ImagePath);
@@ -126,7 +125,7 @@ namespace Experiment
 				Cmt=TxtExpCmt.Text;
 				Des=TxtExpDes.Text;
 				ExpAim=TxtExpAim.Text;
-				Auther=Session["SysName"].ToString();
+				Author=Session["SysName"].ToString();
 				string OldSwfPath="swf/"+LblOldName.Text.Trim()+".swf";
 				string OldJpgPath="pic/"+LblOldName.Text.Trim()+".jpg";
 				ExpPath=Server.MapPath(OldSwfPath);
@@ -147,7 +146,7 @@ namespace Experiment
 				if(TxtExpName.Text.Trim()==LblOldName.Text.Trim())
 					isExpSame=true;
 				//修改数据库信息，成功后再保存文件
-				if(dto.UpdateExp(Convert.ToInt32(ExpID),ExpName,ExpAim,Auther,Cmt,Des,OldSwfPath,OldJpgPath,isExpSame))
+				if(dto.UpdateExp(Convert.ToInt32(ExpID),ExpName,ExpAim,Author,Cmt,Des,OldSwfPath,OldJpgPath,isExpSame))
 				{
 					if(ExpFile.PostedFile.ContentLength>0)
 						ExpFile.PostedFile.SaveAs(ExpPath);
