@@ -36,7 +36,7 @@ namespace Experiment
 					//从会话里获得学号
 					StuID=Session["SysID"].ToString();
 					//从地址栏获得实验名称键值对
-					ExpName=Request.QueryString["ExpName"].ToString();
+					ExpName=Request.QueryString["ExpName"];
 					DataOper dto=new DataOper();
 					//添加学生成绩
 					dto.AddStuMark(StuID,ExpName,strScore);

@@ -36,7 +36,7 @@ namespace Experiment {
 			try
 			{
 				//试着获得学生学号
-				strStuID=Request.QueryString["StuID"].ToString().Trim();
+				strStuID=Request.QueryString["StuID"].Trim();
 			}
 			catch(Exception)
 			{

@@ -129,7 +129,7 @@ namespace Experiment
 			for( ; count<DataGrid1.Items.Count;count++)
 			{
 				CheckBox objCheckBox=(CheckBox)(DataGrid1.Items[count].Cells[0].FindControl("CheckBox1"));
-				Response.Write("<script>alert('"+objCheckBox.ClientID.ToString()+"');</script>");
+				Response.Write("<script>alert('"+objCheckBox.ClientID+"');</script>");
 				if(objCheckBox.Checked)
 				{
 					Label objLabel=(Label)(DataGrid1.Items[count].Cells[1].FindControl("Label1"));

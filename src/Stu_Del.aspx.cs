@@ -15,7 +15,7 @@ namespace Experiment
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			SiteUtil.CheckAdmin(this);
-			string ids=Request.QueryString["Ids"].Trim().ToString();
+			string ids=Request.QueryString["Ids"].Trim();
 			if(ids.Length<2)
 				return;
 
